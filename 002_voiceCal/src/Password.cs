@@ -114,6 +114,7 @@ namespace voiceCal
             this.Controls.Add(this.toolBar1);
             this.Text = "Password";
             this.Load += new System.EventHandler(this.Password_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(VCal.hideOnClose);
         }
 
         /// <summary>

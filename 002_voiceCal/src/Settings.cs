@@ -197,6 +197,7 @@ namespace voiceCal
 			this.mainToolBar.Buttons.Add(this.notes);
 			this.mainToolBar.Buttons.Add(this.task);
 			this.mainToolBar.Buttons.Add(this.wallet);
+			this.mainToolBar.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.mainToolBar.ImageList = this.toolBarImageList;
 			this.mainToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.mainToolBar_ButtonClick);
 			//
@@ -269,6 +270,7 @@ namespace voiceCal
 			// Settings
 			//
 			this.BackColor = System.Drawing.Color.FloralWhite;
+			this.ClientSize = new System.Drawing.Size(240, 300);
 			this.Controls.Add(this.unlockLbl);
 			this.Controls.Add(this.secLbl);
 			this.Controls.Add(this.secTxtBox);
@@ -288,6 +290,7 @@ namespace voiceCal
 			this.Text = "Settings";
 			this.GotFocus += new System.EventHandler(this.Settings_GotFocus);
 			this.Load += new System.EventHandler(this.Settings_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(VCal.hideOnClose);
 
 		}
 

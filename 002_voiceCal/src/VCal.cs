@@ -95,6 +95,7 @@ namespace voiceCal
 		public void addToolBar(Form screen, int formIndex, int walletIndex, params int[] pictures)
 		{
 			ToolBar toolBar = new ToolBar();
+			toolBar.Dock = System.Windows.Forms.DockStyle.Bottom;
 			toolBar.ImageList = this.toolBarImageList;
 			foreach (int picture in pictures)
 			{
