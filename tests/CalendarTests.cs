@@ -118,5 +118,21 @@ namespace voiceCal.Tests
 				Assert.IsTrue(Program.shown<Trial>());
 			});
 		}
+
+		[Test]
+		public void ClosingAScreenHidesItAndClosingTheCalendarEndsTheProgram()
+		{
+			Program program = new Program();
+			program.run(openSettings, () =>
+			{
+				Program.form<Settings>().Close();
+				Assert.IsFalse(Program.shown<Settings>());
+				Program.form<VCal>().Show();
+				Program.tool(Program.form<VCal>(), 4);
+				Assert.IsTrue(Program.shown<Settings>());
+				Program.form<VCal>().Close();
+				Assert.AreEqual(0, Application.OpenForms.Count);
+			});
+		}
 	}
 }

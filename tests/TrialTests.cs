@@ -9,7 +9,7 @@ namespace voiceCal.Tests
 	public class TrialTests
 	{
 		[Test]
-		public void FirstStartGivesFourteenDaysAndSecondStartKeepsThem()
+		public void FirstStartGivesFourteenDaysAndLaterStartsKeepTheDate()
 		{
 			DateTime exp = DateTime.Today.AddDays(14);
 			string expected = "Your Trial will expire on " + exp.Day + "/" + exp.Month + "/" + exp.Year;
@@ -21,7 +21,10 @@ namespace voiceCal.Tests
 				Assert.IsTrue(trial.trialBtn.Visible);
 				Assert.IsFalse(trial.exitBtn.Visible);
 			});
-			program.run(() => Assert.AreEqual(expected, Program.form<Trial>().trialLbl.Text));
+			// Eleven days on, a start reads the date that the data file holds.
+			exp = DateTime.Today.AddDays(3);
+			program.seed("UPDATE Settings SET expDate='" + exp.ToString("yyyy-M-d") + "' WHERE id=8");
+			program.run(() => Assert.AreEqual("Your Trial will expire on " + exp.Day + "/" + exp.Month + "/" + exp.Year, Program.form<Trial>().trialLbl.Text));
 		}
 
 		[Test]
