@@ -39,8 +39,8 @@ namespace voiceCal.Tests
 		{
 			DateTime today = DateTime.Today;
 			Program program = new Program();
-			program.seed("INSERT INTO Appointments VALUES ('" + today.ToString("yyyy-MM-dd") + " 10:00', 'Dentist', 'N')",
-				"INSERT INTO Appointments VALUES ('" + today.AddDays(1).ToString("yyyy-MM-dd") + " 09:00', 'Surprise', 'Y')");
+			program.seed("INSERT INTO Appointments VALUES (date('now', 'localtime') || ' 10:00', 'Dentist', 'N')",
+				"INSERT INTO Appointments VALUES (date('now', 'localtime', '+1 day') || ' 09:00', 'Surprise', 'Y')");
 			program.run(() =>
 			{
 				openSettings();
@@ -91,7 +91,7 @@ namespace voiceCal.Tests
 				"Please enter confirm password", "Invalid Old Password", "New Password Does Not Match",
 				"Max. recording time is 60 seconds", "Only numbers are allowed for max. recording time" },
 				program.messages.ToArray());
-			Assert.AreEqual("new", Program.setting(1));
+			Assert.AreEqual("new", Program.value("SELECT setField FROM Settings WHERE id=1"));
 		}
 
 		[Test]

@@ -27,7 +27,7 @@ namespace voiceCal.Tests
 		}
 
 		/// <summary>
-		/// Runs SQL on the data file before the program starts.
+		/// Runs SQL on the data file, made first if need be (SQLite's functions work, through the stand-in).
 		/// </summary>
 		public void seed(params string[] sql)
 		{
@@ -40,11 +40,14 @@ namespace voiceCal.Tests
 			db.closeConn();
 		}
 
-		public static string setting(int id)
+		/// <summary>
+		/// The first value that the query selects.
+		/// </summary>
+		public static string value(string sql)
 		{
 			database db = new database();
 			db.openConn();
-			System.Data.SqlServerCe.SqlCeDataReader reader = db.executeQuery("SELECT setField FROM Settings WHERE id=" + id);
+			System.Data.SqlServerCe.SqlCeDataReader reader = db.executeQuery(sql);
 			reader.Read();
 			string value = reader.GetString(0);
 			db.closeConn();

@@ -8,23 +8,26 @@ namespace voiceCal.Tests
 	[TestFixture]
 	public class TrialTests
 	{
+		private static string expires(int days)
+		{
+			DateTime exp = DateTime.Today.AddDays(days);
+			return "Your Trial will expire on " + exp.Day + "/" + exp.Month + "/" + exp.Year;
+		}
+
 		[Test]
 		public void FirstStartGivesFourteenDaysAndLaterStartsKeepTheDate()
 		{
-			DateTime exp = DateTime.Today.AddDays(14);
-			string expected = "Your Trial will expire on " + exp.Day + "/" + exp.Month + "/" + exp.Year;
 			Program program = new Program();
 			program.run(() =>
 			{
 				Trial trial = Program.form<Trial>();
-				Assert.AreEqual(expected, trial.trialLbl.Text);
+				Assert.AreEqual(expires(14), trial.trialLbl.Text);
 				Assert.IsTrue(trial.trialBtn.Visible);
 				Assert.IsFalse(trial.exitBtn.Visible);
 			});
 			// Eleven days on, a start reads the date that the data file holds.
-			exp = DateTime.Today.AddDays(3);
-			program.seed("UPDATE Settings SET expDate='" + exp.ToString("yyyy-M-d") + "' WHERE id=8");
-			program.run(() => Assert.AreEqual("Your Trial will expire on " + exp.Day + "/" + exp.Month + "/" + exp.Year, Program.form<Trial>().trialLbl.Text));
+			program.seed("UPDATE Settings SET expDate=date('now', 'localtime', '+3 days') WHERE id=8");
+			program.run(() => Assert.AreEqual(expires(3), Program.form<Trial>().trialLbl.Text));
 		}
 
 		[Test]
@@ -56,7 +59,7 @@ namespace voiceCal.Tests
 				Assert.IsFalse(Program.shown<VCal>());
 			});
 			Assert.AreEqual(new object[] { "This is not a valid key." }, program.messages.ToArray());
-			Assert.AreEqual("N", Program.setting(9));
+			Assert.AreEqual("N", Program.value("SELECT setField FROM Settings WHERE id=9"));
 		}
 	}
 }
