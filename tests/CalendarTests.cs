@@ -60,6 +60,24 @@ namespace voiceCal.Tests
 		}
 
 		[Test]
+		public void AWrongPasswordLeavesPrivateItemsHidden()
+		{
+			Program program = new Program();
+			program.run(openSettings, () =>
+			{
+				Settings settings = Program.form<Settings>();
+				Program.click(settings, "privateChk");
+				Program.type(settings, "enterPassTxtBox", "wrong");
+				((Button)Program.get(settings, "okBtn")).PerformClick();
+				Assert.IsFalse(((Control)Program.get(settings, "saveIcon")).Enabled, "asked again");
+				((Button)Program.get(settings, "cancelBtn")).PerformClick();
+				Program.click(settings, "saveIcon");
+			});
+			Assert.AreEqual(new object[] { "Invalid Password" }, program.messages.ToArray());
+			Assert.AreEqual("N", Program.value("SELECT setField FROM Settings WHERE id=2"));
+		}
+
+		[Test]
 		public void SettingsAnswersEachCheckAndStoresARightChange()
 		{
 			Program program = new Program();

@@ -142,7 +142,7 @@ namespace voiceCal
 			this.privateChk.Location = new System.Drawing.Point(8, 168);
 			this.privateChk.Size = new System.Drawing.Size(96, 24);
 			this.privateChk.Text = "Show Private";
-			this.privateChk.CheckStateChanged += new System.EventHandler(this.privateChk_CheckStateChanged);
+			this.privateChk.CheckedChanged += new System.EventHandler(this.privateChk_CheckStateChanged);
 			//
 			// label4
 			//
