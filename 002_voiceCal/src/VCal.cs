@@ -63,6 +63,7 @@ namespace voiceCal
 			this.dailyTab.TabPages[2].Controls.Add(this.weekList);
 			this.dailyTab.TabPages[3].Controls.Add(this.monthList);
 			this.dailyTab.SelectedIndexChanged += new System.EventHandler(this.dailyTab_SelectedIndexChanged);
+			this.monthCalendar.Font = new System.Drawing.Font("Tahoma", 8F);
 			this.dayList.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.weekList.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.monthList.Dock = System.Windows.Forms.DockStyle.Fill;
