@@ -24,6 +24,8 @@ namespace voiceCal.Tests
 			Bitmap bitmap = new Bitmap(120, 30);
 			using (Graphics g = Graphics.FromImage(bitmap))
 				typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(label, new object[] { new PaintEventArgs(g, label.ClientRectangle) });
+			Bitmap offscreen = (Bitmap)typeof(ClickLabel).GetField("m_bmpOffscreen", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(label);
+			Assert.Throws<ArgumentException>(delegate { offscreen.GetPixel(0, 0); }, "the paint's bitmap is released");
 			int left = 120, right = -1, top = 30, bottom = -1;
 			for (int x = 0; x < 120; x++)
 				for (int y = 0; y < 30; y++)

@@ -37,7 +37,7 @@ namespace VELMETO.Windows.Forms.Labels
 				SolidBrush backBrush = new SolidBrush(this.BackColor);
 				SizeF textSize = new SizeF();
 				// A new bitmap every paint, drawn whole then copied to the screen in one call, so
-				// the half-drawn label is never shown.
+				// the half-drawn label is never shown; it is released once it is on screen.
 				m_bmpOffscreen = new Bitmap(this.Width, this.Height);
 				graphicEngine = Graphics.FromImage(m_bmpOffscreen);
 				graphicEngine.FillRectangle(backBrush, 0, 0, this.Width, this.Height);
@@ -68,6 +68,8 @@ namespace VELMETO.Windows.Forms.Labels
 						break;
 				}
 				pe.Graphics.DrawImage(m_bmpOffscreen, 0, 0);
+				graphicEngine.Dispose();
+				m_bmpOffscreen.Dispose();
 				linePen.Dispose();
 				textBrush.Dispose();
 				backBrush.Dispose();
