@@ -90,5 +90,10 @@ namespace System.Data.SqlServerCe
 		{
 			return DateTime.Parse(this.reader.GetString(i), CultureInfo.InvariantCulture);
 		}
+
+		public void Close()
+		{
+			this.reader.Close();
+		}
 	}
 }

@@ -221,6 +221,7 @@ namespace voiceCal
             string s="";
             while (reader.Read())
                 s = reader.GetString(0);
+            reader.Close();
             this.db.closeConn();
             return s;
         }

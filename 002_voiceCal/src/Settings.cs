@@ -386,6 +386,7 @@ namespace voiceCal
 						testP = reader.GetString(0);
 					}
 
+					reader.Close();
 					this.db.closeConn();
 
 					passChk = testP;
@@ -513,6 +514,7 @@ namespace voiceCal
 					testP = reader.GetString(0);
 				}
 
+				reader.Close();
 				this.db.closeConn();
 
 				passChk = testP;
