@@ -335,13 +335,13 @@ namespace voiceCal
 							this.calMain.getHighLightDates();
 							break;
 						case 1:
-							this.calMain.VCal_Load_4(sender, e);
+							this.calMain.loadDayList(sender, e);
 							break;
 						case 2:
-							this.calMain.VCal_Load(sender, e);
+							this.calMain.loadWeekList(sender, e);
 							break;
 						case 3:
-							this.calMain.VCal_Load_3(sender, e);
+							this.calMain.loadMonthList(sender, e);
 							break;
 					}
 

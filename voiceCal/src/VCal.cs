@@ -268,7 +268,7 @@ namespace voiceCal
 		/// <summary>
 		/// The day's appointments.
 		/// </summary>
-		public void VCal_Load_4(object sender, System.EventArgs e)
+		public void loadDayList(object sender, System.EventArgs e)
 		{
 			this.listAppointments(this.dayList, this.monthCalendar.SelectionStart.Date.AddDays(1));
 		}
@@ -276,7 +276,7 @@ namespace voiceCal
 		/// <summary>
 		/// The seven days' appointments.
 		/// </summary>
-		public void VCal_Load(object sender, System.EventArgs e)
+		public void loadWeekList(object sender, System.EventArgs e)
 		{
 			this.listAppointments(this.weekList, this.monthCalendar.SelectionStart.Date.AddDays(7));
 		}
@@ -284,7 +284,7 @@ namespace voiceCal
 		/// <summary>
 		/// The month's appointments.
 		/// </summary>
-		public void VCal_Load_3(object sender, System.EventArgs e)
+		public void loadMonthList(object sender, System.EventArgs e)
 		{
 			this.listAppointments(this.monthList, this.monthCalendar.SelectionStart.Date.AddMonths(1));
 		}
@@ -297,13 +297,13 @@ namespace voiceCal
 					this.getHighLightDates();
 					break;
 				case 1:
-					this.VCal_Load_4(sender, e);
+					this.loadDayList(sender, e);
 					break;
 				case 2:
-					this.VCal_Load(sender, e);
+					this.loadWeekList(sender, e);
 					break;
 				case 3:
-					this.VCal_Load_3(sender, e);
+					this.loadMonthList(sender, e);
 					break;
 			}
 		}
