@@ -142,7 +142,7 @@ namespace voiceCal
 			this.privateChk.Location = new System.Drawing.Point(8, 168);
 			this.privateChk.Size = new System.Drawing.Size(96, 24);
 			this.privateChk.Text = "Show Private";
-			this.privateChk.CheckedChanged += new System.EventHandler(this.privateChk_CheckStateChanged);
+			this.privateChk.CheckedChanged += new System.EventHandler(this.privateChk_CheckedChanged);
 			//
 			// label4
 			//
@@ -474,7 +474,7 @@ namespace voiceCal
 			secTxtBox.Text = recordMax.ToString();
 		}
 
-		private void privateChk_CheckStateChanged(object sender, System.EventArgs e)
+		private void privateChk_CheckedChanged(object sender, System.EventArgs e)
 		{
 			if(privateChk.Checked)
 			{
