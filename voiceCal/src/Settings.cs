@@ -373,24 +373,21 @@ namespace voiceCal
 					MessageBox.Show("Please enter confirm password");
 				else
 				{
-					string passChk;
 					sSQL = "SELECT setField FROM settings WHERE id=1";
 					this.db.openConn();
 
 					SqlCeDataReader reader = this.db.executeQuery(sSQL);
 
-					string testP="";
+					string passChk="";
 
 					while(reader.Read())
 					{
-						testP = reader.GetString(0);
+						passChk = reader.GetString(0);
 					}
 
 					reader.Close();
 					this.db.closeConn();
 
-					passChk = testP;
-					
 					if(oldPassTxtBox.Text.Equals(passChk))
 					{
 						if(conPassTxtBox.Text.Equals(newPassTxtBox.Text))
@@ -438,22 +435,20 @@ namespace voiceCal
 		public void Settings_Load(object sender, System.EventArgs e)
 		{
 			string sSQL;
-			string chkP;
 
 			sSQL = "SELECT setField FROM Settings WHERE id=2";
 			this.db.openConn();
 
 			SqlCeDataReader reader = this.db.executeQuery(sSQL);
 
-			string testP="";
+			string chkP="";
 
 			while(reader.Read())
 			{
-				testP = reader.GetString(0);
+				chkP = reader.GetString(0);
 			}
 
 			this.db.closeConn();
-			chkP = testP;
 
 			if(chkP.Equals("Y"))
 				privateChk.Checked = true;
@@ -500,24 +495,20 @@ namespace voiceCal
 			{
 				this.toRefresh = true;
 
-				string passChk;
-
 				string sSQL = "SELECT setField FROM settings WHERE id=1";
 				this.db.openConn();
 
 				SqlCeDataReader reader = this.db.executeQuery(sSQL);
 
-				string testP="";
+				string passChk="";
 
 				while(reader.Read())
 				{
-					testP = reader.GetString(0);
+					passChk = reader.GetString(0);
 				}
 
 				reader.Close();
 				this.db.closeConn();
-
-				passChk = testP;
 
 				if(enterPassTxtBox.Text.Equals(passChk)==false)
 				{
