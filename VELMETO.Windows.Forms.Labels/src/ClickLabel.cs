@@ -28,9 +28,6 @@ namespace VELMETO.Windows.Forms.Labels
 		{
 			try
 			{
-				Rectangle borderRectangle;
-				borderRectangle = this.ClientRectangle;
-
 				Graphics graphicEngine;
 				Pen linePen = new Pen(this.BorderColor);
 				SolidBrush textBrush = new SolidBrush(this.ForeColor);
