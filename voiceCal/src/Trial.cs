@@ -105,7 +105,7 @@ namespace voiceCal
 		/// </summary>
 		static void Main() 
 		{
-			Trial trialForm = new Trial();
+			new Trial();
 		}
 
 		/// <summary>
